@@ -7,6 +7,7 @@ using fe5Randomiser.classes;
 using fe5Randomiser.items;
 using fe5Randomiser.characters;
 using fe5Randomiser.skills;
+using Helpers = fe5Randomiser.characters.Helpers;
 
 namespace fe5Randomiser
 {
@@ -109,7 +110,7 @@ namespace fe5Randomiser
 	        log.WriteLine(logSpacer);
             foreach (Class c in Enum.GetValues(typeof(Class)))
             {
-                if (c == Class.Unused) continue;
+                if (c == Class.Nothing) continue;
                 ClassData classData = new ClassData(bytes, c);
                 
                 if(HelperFunctions.GetClassType(c) != ClassType.Unused)
@@ -283,7 +284,7 @@ namespace fe5Randomiser
 		                Class dismount = HelperFunctions.GetMountDismountClass(characterData.Class);
 
 		                // keep dismounted characters on foot
-		                if (Helpers.EnsureDismounted(c) && dismount != Class.Unused)
+		                if (Helpers.EnsureDismounted(c) && dismount != Class.Nothing)
 		                {
 			                characterData.Class = dismount;
 			                dismount = HelperFunctions.GetMountDismountClass(characterData.Class);
@@ -293,13 +294,13 @@ namespace fe5Randomiser
 		                byte primaryLvl = characterData.ProficiencyBoosts.GetPrimaryWeaponExp();
 		                byte secondaryLvl = characterData.ProficiencyBoosts.GetSecondaryWeaponExp();
 
-		                // Class enum values start at 1 and ClassList skips Class.Unused, so the
-		                // list index is the value minus 1. This only holds if Unused is the first
+		                // Class enum values start at 1 and ClassList skips Class.Nothing, so the
+		                // list index is the value minus 1. This only holds if Nothing is the first
 		                // value.
 		                List<Group> profs = ClassList[(int)characterData.Class - 1].WeaponRanks.GetUsableWeapons();
 		                
 		                // same abilities on horse
-		                if (dismount != Class.Unused && cGroup == RandoGroup.Player)
+		                if (dismount != Class.Nothing && cGroup == RandoGroup.Player)
 		                {
 			                // A player unit's mounted or dismounted twin class adds its weapon
 			                // types, so the chosen primary type works in both forms.
@@ -575,7 +576,7 @@ namespace fe5Randomiser
 	            foreach (ArmyData data in ArmyData.GenerateArmyDataList(ad.StartIndex, ad.NumberOfEntries, ad.Format, bytes))
                 {
                     // skip enemies
-                    if (Helpers.CharacterGroup(data.CharacterID) == RandoGroup.Nothing)
+                    if (Helpers.CharacterGroup(data.CharacterID) == RandoGroup.DontTouch)
                         continue;
 
                     log.Write($"\n{data.CharacterID}");
@@ -587,7 +588,7 @@ namespace fe5Randomiser
                         if (Helpers.CharacterGroup(data.CharacterID) == RandoGroup.Generic)
                         {
 	                        Allegiance all = Helpers.GetGenericAllegiance(data.CharacterID);
-                            if (all != Allegiance.Nothing)
+                            if (all != Allegiance.Invalid)
                             {
                                 // epilogues
                                 if ((ad.StartIndex == 0x18F0D7 || ad.StartIndex == 0x18F153))
@@ -686,7 +687,7 @@ namespace fe5Randomiser
 
                     // player units also keep the proficiencies of their mounted or dismounted class
                     WeaponRanks combinedRanks = cRanks;
-                    if (Helpers.CharacterGroup(characterData.Identity) == RandoGroup.Player && HelperFunctions.GetMountDismountClass(characterData.Class) != Class.Unused)
+                    if (Helpers.CharacterGroup(characterData.Identity) == RandoGroup.Player && HelperFunctions.GetMountDismountClass(characterData.Class) != Class.Nothing)
                     {
 	                    combinedRanks = Helpers.Proficiencies(classData, characterData, ClassList[(int)(HelperFunctions.GetMountDismountClass(characterData.Class)) - 1]);
                     }
@@ -785,7 +786,7 @@ namespace fe5Randomiser
                         case Character.Tanya: data.Inventory[1] = Item.DoorKey; break;
                         // eyvel
                         case Character.Eyvel: data.Inventory[2] = Item.DoorKey;
-                            if (HelperFunctions.GetMountDismountClass(characterData.Class) != Class.Unused)
+                            if (HelperFunctions.GetMountDismountClass(characterData.Class) != Class.Nothing)
 	                        {
 		                        cRanks = Helpers.Proficiencies(ClassList[(int) HelperFunctions.GetMountDismountClass(characterData.Class) - 1], characterData, null);
 	                        }
@@ -822,14 +823,11 @@ namespace fe5Randomiser
 		                        data.Inventory[2] = Item.DoorKey;
 
 		                        // vulnerary if mounted and neither weapon is usable
-		                        if (HelperFunctions.GetMountDismountClass(characterData.Class) != Class.Unused)
+		                        if (HelperFunctions.GetMountDismountClass(characterData.Class) != Class.Nothing)
 		                        {
 			                        cRanks = Helpers.Proficiencies(ClassList[(int)HelperFunctions.GetMountDismountClass(characterData.Class) - 1], characterData, null);
 
-			                        // Inventory items are used to index itemList directly here,
-			                        // while elsewhere the index is the value minus 1, so these two
-			                        // checks look at a different entry than the item held.
-			                        if (!cRanks.CanUseWeapon(itemList[(int)data.Inventory[0]]) && !cRanks.CanUseWeapon(itemList[(int)data.Inventory[1]]))
+			                        if (!cRanks.CanUseWeapon(itemList[(int)data.Inventory[0] - 1]) && !cRanks.CanUseWeapon(itemList[(int)data.Inventory[1] - 1]))
 			                        {
 				                        data.Inventory[3] = ItemValue.GetReplacement(random, Item.Vulnerary, itemList.ToArray(), cRanks, true, false, false, false);
 			                        }

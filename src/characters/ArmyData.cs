@@ -153,7 +153,7 @@ namespace fe5Randomiser.characters
             string inventory = "Inventory:";
             foreach (Item item in Inventory)
             {
-                if (item != Item.Unequipped)
+                if (item != Item.Nothing)
                 {
                     // Every shown item, including the last, gets a trailing comma, and unequipped
                     // slots are skipped.

@@ -165,11 +165,11 @@ namespace fe5Randomiser.characters
             }
         }
 
-        public void Rando(CoreProcess.RandoMethod randoMethod, Random r, int min, int max, int vari, bool isClass, bool isGrowth, bool includeMove = false)
+        public void Rando(CoreProcess.RandoMethod randoMethod, Random r, int min, int max, int vari, bool isClass, bool isGrowth = false, bool includeMove = false)
         {
             switch (randoMethod)
             {
-                case CoreProcess.RandoMethod.Adjusted:
+                case CoreProcess.RandoMethod.AdjustedSingle:
                     AdjustedSingle(r, min, max, vari, isClass, isGrowth, includeMove);
                     break;
                 case CoreProcess.RandoMethod.AdjustedPool:
@@ -433,7 +433,7 @@ namespace fe5Randomiser.characters
             }
             switch (randoMethod)
             {
-                case CoreProcess.RandoMethod.Adjusted:
+                case CoreProcess.RandoMethod.AdjustedSingle:
                     SingleAdjustedStat(random, min, max, vari, Length - 1);
                     break;
                 case CoreProcess.RandoMethod.Chaotic:
@@ -476,7 +476,7 @@ namespace fe5Randomiser.characters
             }
         }
 
-        public string WriteLine(bool isCharacter, bool isGrowth, bool signed = false)
+        public string WriteLine(bool isCharacter, bool isGrowth = false, bool signed = false)
         {
             // The signed form reads each byte as two's complement, so negative adjustments show as
             // e.g. -5 rather than 251.

@@ -471,7 +471,7 @@ namespace fe5Randomiser.classes
         /// Picks evenly among all classes of the requested tier, and Dancer is always included in
         /// either tier. The enum is scanned again on every call.
         /// </summary>
-        public static Class GetRandomClass(Random random, bool promoted)
+        public static Class GetRandomClass(Random random, bool promoted = false)
         {
             List<Class> classes = new List<Class>();
 

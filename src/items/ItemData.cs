@@ -27,7 +27,7 @@ namespace fe5Randomiser.items
         public Value Val;
 
         /// <summary>
-        /// Item ids start at 1, so id 1 maps to tableStartIndex. Item.Nihil, if it is 0, would
+        /// Item ids start at 1, so id 1 maps to tableStartIndex. Item.Nothing, if it is 0, would
         /// point one entry before the table.
         /// </summary>
         private int AdrStart { get { return tableStartIndex + (((int)ID - 1) * tableEntryLength); } }
@@ -127,7 +127,7 @@ namespace fe5Randomiser.items
 
         private bool IsRandomisableWeapon()
         {
-            if (Grp == Group.Item || Grp == Group.Staff || ID == Item.Nihil || ID == Item.BrokenSword || ID == Item.BrokenLance || ID == Item.BrokenAxe || ID == Item.BrokenBow) return false;
+            if (Grp == Group.Item || Grp == Group.Staff || ID == Item.Nothing || ID == Item.BrokenSword || ID == Item.BrokenLance || ID == Item.BrokenAxe || ID == Item.BrokenBow) return false;
             return true;
         }
 
@@ -184,7 +184,7 @@ namespace fe5Randomiser.items
                 // This reads the ROM rather than the inventory array, so edits that have not been
                 // written yet do not show.
                 Item inventoryPiece = (Item)_rom[memoryLoc + item1 + (i * itemSpacing)];
-                if (inventoryPiece!=Item.Nihil) name += string.Format("{0}, ", inventoryPiece);
+                if (inventoryPiece!=Item.Nothing) name += string.Format("{0}, ", inventoryPiece);
             }
             return name;
         }

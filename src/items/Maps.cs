@@ -111,7 +111,7 @@ namespace fe5Randomiser.items
                         return Group.Fire;
                     if (i < Item.Tron)
                         return Group.Thunder;
-                    if (i < Item.Heaven)
+                    if (i < Item.Lightning)
                         return Group.Wind;
                     if (i < Item.Poison)
                         return Group.Light;
@@ -127,7 +127,7 @@ namespace fe5Randomiser.items
         public static readonly Dictionary<Group, byte> DefaultWeapon = new Dictionary<Group, byte> 
         { {Group.Sword, Convert.ToByte(Item.ThinSword) }, {Group.Lance, Convert.ToByte(Item.ShortLance) }, {Group.Axe, Convert.ToByte(Item.HandAxe) },
             {Group.Bow, Convert.ToByte(Item.ShortBow) }, {Group.Fire, Convert.ToByte(Item.Fire) }, {Group.Thunder, Convert.ToByte(Item.Thunder) },
-            {Group.Wind, Convert.ToByte(Item.Tron) }, {Group.Dark, Convert.ToByte(Item.Poison) }, {Group.Light, Convert.ToByte(Item.Heaven) },
+            {Group.Wind, Convert.ToByte(Item.Tron) }, {Group.Dark, Convert.ToByte(Item.Poison) }, {Group.Light, Convert.ToByte(Item.Lightning) },
             {Group.Staff, Convert.ToByte(Item.RecoverStaff) }, {Group.Item, Convert.ToByte(Item.DoorKey) } };
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace fe5Randomiser.items
                     }
                 }
             }
-            if(randoMethod == CoreProcess.RandoMethod.Vanilla)
+            if(randoMethod == CoreProcess.RandoMethod.AdjustedSingle)
             {
                 for(int i = 0; i < noScrolls; i++)
                 {
