@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using fe5Randomiser.characters;
 using fe5Randomiser.classes;
 using fe5Randomiser.items;
@@ -125,6 +127,14 @@ namespace fe5Randomiser.Tests
                 }
             }
             return rom;
+        }
+
+        /// <summary>
+        /// Every army entry of the image, read as the program reads them.
+        /// </summary>
+        public static List<ArmyData> Army(byte[] rom)
+        {
+            return Helpers.ArmyTable.SelectMany(b => ArmyData.GenerateArmyDataList(b.StartIndex, b.NumberOfEntries, b.Format, rom)).ToList();
         }
 
         /// <summary>
