@@ -11,8 +11,6 @@ namespace fe5Randomiser
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private static readonly string romFilter = "ROM files (*.sfc;*.smc)|*.sfc;*.smc|All files (*.*)|*.*";
-
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
@@ -77,11 +75,9 @@ namespace fe5Randomiser
             }
         }
 
-        private static Label AddLabel(Control parent, string text, int x, int y)
+        private static void AddLabel(Control parent, string text, int x, int y)
         {
-            Label label = new Label { Text = text, Location = new System.Drawing.Point(x, y + 3), AutoSize = true };
-            parent.Controls.Add(label);
-            return label;
+            parent.Controls.Add(new Label { Text = text, Location = new System.Drawing.Point(x, y + 3), AutoSize = true });
         }
 
         private static CheckBox AddCheckBox(Control parent, string text, int x, int y)

@@ -16,6 +16,8 @@ namespace fe5Randomiser
         /// </summary>
         private string romPath;
 
+        private static readonly string romFilter = "ROM files (*.sfc;*.smc)|*.sfc;*.smc|All files (*.*)|*.*";
+
         public FormUI()
         {
             InitializeComponent();

@@ -27,7 +27,7 @@ namespace fe5Randomiser.items
         public Value Val;
 
         /// <summary>
-        /// Item ids start at 1, so id 1 maps to tableStartIndex. Item.Nothing, if it is 0, would
+        /// Item ids start at 1, so id 1 maps to tableStartIndex. Item.Nothing, which is 0, would
         /// point one entry before the table.
         /// </summary>
         private int AdrStart { get { return tableStartIndex + (((int)ID - 1) * tableEntryLength); } }

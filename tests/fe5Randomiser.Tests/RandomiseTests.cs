@@ -68,7 +68,7 @@ namespace fe5Randomiser.Tests
             return Enum.GetValues(typeof(Character)).Cast<Character>().Where(c => Helpers.CharacterGroup(c) == RandoGroup.Player).ToArray();
         }
 
-        // a
+        // job 4a
         [Fact]
         public void ClassBasesAndMoveStayInRangeAndFollowTheClassFocus()
         {
@@ -98,7 +98,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("SocialKnight:\nMHP", log.Replace("\r", ""));
         }
 
-        // b
+        // job 4b
         [Fact]
         public void ClassSkillsAreShuffledKeepingTheirCountAndCanto()
         {
@@ -120,7 +120,7 @@ namespace fe5Randomiser.Tests
             Assert.Equal(Bytes(rom, CharacterAt(Character.Leaf) + 0x29, 3), Bytes(output, CharacterAt(Character.Leaf) + 0x29, 3));
         }
 
-        // c
+        // job 4c
         [Fact]
         public void AllTerrainOpensImpassableCostsAndOtherwiseTheyAreCappedAt20()
         {
@@ -140,7 +140,7 @@ namespace fe5Randomiser.Tests
             Assert.Equal(1, cost(open, 2, 0x05));
         }
 
-        // d
+        // job 4d
         [Fact]
         public void WeaponStatsAreRerolledInRangeWhileItemsAndBrokenWeaponsKeepTheirs()
         {
@@ -158,7 +158,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("IronSword:\nDMG", log.Replace("\r", ""));
         }
 
-        // e
+        // job 4e
         [Fact]
         public void PrfLockRemovalTurnsMareetasLockIntoD()
         {
@@ -168,7 +168,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("MareetasSword:\nPrf D", log.Replace("\r", ""));
         }
 
-        // f
+        // job 4f
         [Fact]
         public void ScrollBonusesStayInStepsOfFiveWithinTheRangeForEachMethod()
         {
@@ -186,7 +186,7 @@ namespace fe5Randomiser.Tests
             }
         }
 
-        // g
+        // job 4g
         [Fact]
         public void PlayersGetAnUnpromotedClassItsSpriteAndThePrimaryRankInAUsableType()
         {
@@ -221,7 +221,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("Swd ", log);
         }
 
-        // h
+        // job 4h
         [Fact]
         public void PromotionsAreDrawnFromTheClassPool()
         {
@@ -240,7 +240,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("(event)", log);
         }
 
-        // i
+        // job 4i
         [Fact]
         public void BasesAndGrowthsChangeForTheTickedGroupsAndGenericGrowthsForTheEnemyTable()
         {
@@ -265,7 +265,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("HP%", log);
         }
 
-        // j
+        // job 4j
         [Fact]
         public void StarsAndPursuitCriticalStayInRangeAndSpecialKeepsZeroes()
         {
@@ -288,7 +288,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("Leadership* ", log);
         }
 
-        // k
+        // job 4k
         [Fact]
         public void CharacterSkillsAreRedrawnAndLaraKeepsSteal()
         {
@@ -306,7 +306,7 @@ namespace fe5Randomiser.Tests
             Assert.Equal(Bytes(rom, CharacterAt(Character.Kempf) + 0x29, 3), Bytes(output, CharacterAt(Character.Kempf) + 0x29, 3));
         }
 
-        // l
+        // job 4l
         [Fact]
         public void DifficultyRaisesEnemyGrowthsAndTheBasesOfFixedUnits()
         {
@@ -320,7 +320,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("HP% 60", log);
         }
 
-        // m
+        // job 4m
         [Fact]
         public void VillageChestAndEventItemsAreReplacedButNeverWithALockedOne()
         {
@@ -336,7 +336,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains($"{EventItem.Ch19KnightProof}: {(Item)output[(int)EventItem.Ch19KnightProof]}", log);
         }
 
-        // n
+        // job 4n
         [Fact]
         public void GenericsKeepTheirFactionAndUnitsGetWeaponsTheyCanUse()
         {
@@ -380,7 +380,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains(" -> ", log);
         }
 
-        // o
+        // job 4o
         [Fact]
         public void PrepsGetFireHealKnightProofAndDoorKeyAndShopsHoldNoRepeats()
         {
@@ -402,7 +402,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains("BattlePreps:", log);
         }
 
-        // p
+        // job 4p
         [Fact]
         public void FogFlipsWithVarAndSpecialLetsClearChaptersGainFog()
         {
