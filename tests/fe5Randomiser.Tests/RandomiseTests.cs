@@ -20,7 +20,7 @@ namespace fe5Randomiser.Tests
     /// </summary>
     public class RandomiseTests
     {
-        public static Settings AllOn()
+        private static Settings AllOn()
         {
             return new Settings
             {
@@ -53,6 +53,7 @@ namespace fe5Randomiser.Tests
                 Assert.Contains("\n" + section + "\n", headeredLog.Replace("\r", ""));
             }
         }
+
         private static Settings.RandomisationStandardRow PlayerRow(int min, int max, int var, RandoMethod method = RandoMethod.AdjustedSingle, bool special = false)
         {
             return new Settings.RandomisationStandardRow(true, false, false, min, max, var, method, special);
