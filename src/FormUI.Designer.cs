@@ -185,7 +185,7 @@ namespace fe5Randomiser
 
         #endregion
 
-        internal TextBox textBoxRom;
+        private TextBox textBoxRom;
         internal TextBox textBoxSeed;
         private Button buttonBrowse;
         private Button buttonNewSeed;

@@ -69,6 +69,16 @@ namespace fe5Randomiser.Tests
             return Enum.GetValues(typeof(Character)).Cast<Character>().Where(c => Helpers.CharacterGroup(c) == RandoGroup.Player).ToArray();
         }
 
+        /// <summary>
+        /// Casters lead with Mag, fighters with Str; hybrids may lead with either.
+        /// </summary>
+        private static void AssertFocus(Class c, byte str, byte mag)
+        {
+            ClassFocus focus = HelperFunctions.GetClassFocus(c);
+            if (focus == ClassFocus.Magic) Assert.True(mag >= str, c.ToString());
+            else if (focus != ClassFocus.Hybrid) Assert.True(str >= mag, c.ToString());
+        }
+
         // job 4a
         [Fact]
         public void ClassBasesAndMoveStayInRangeAndFollowTheClassFocus()
@@ -92,9 +102,7 @@ namespace fe5Randomiser.Tests
                 }
                 Assert.All(stats.Take(7), s => Assert.InRange(s, 0, 19));
                 Assert.InRange(stats[7], 4, 7);
-                ClassFocus focus = HelperFunctions.GetClassFocus(c);
-                if (focus == ClassFocus.Magic) Assert.True(stats[2] >= stats[1], c.ToString());
-                else if (focus != ClassFocus.Hybrid) Assert.True(stats[1] >= stats[2], c.ToString());
+                AssertFocus(c, stats[1], stats[2]);
             }
             Assert.Contains("SocialKnight:\nMHP", log.Replace("\r", ""));
         }
@@ -215,9 +223,7 @@ namespace fe5Randomiser.Tests
                 Assert.Contains((Group)Array.IndexOf(ranks, (byte)70), usable);
                 Assert.Equal(9, ranks.Count(r => r == 30));
 
-                ClassFocus focus = HelperFunctions.GetClassFocus(now);
-                if (focus == ClassFocus.Magic) Assert.True(output[at + 2] >= output[at + 1], c.ToString());
-                else if (focus != ClassFocus.Hybrid) Assert.True(output[at + 1] >= output[at + 2], c.ToString());
+                AssertFocus(now, output[at + 1], output[at + 2]);
             }
             Assert.Contains("Swd ", log);
         }
