@@ -103,6 +103,7 @@ namespace fe5Randomiser
 
             // create seed
             Random random = new Random(seed);
+            ItemValue.takenUniques.Clear();
 
             // adjust each class
             List <ClassData> ClassList= new List<ClassData>();
@@ -485,9 +486,7 @@ namespace fe5Randomiser
 					var sl = new StatLine(bytes, Helpers.EnemyGrowthsTableStart + (i * StatLine.Length), true);
 					if (settings.CharGrowths.Generic)
 					{
-						// Max is passed for both the upper bound and the variance, so
-						// CharGrowths.MinMax.Var plays no part in generic growths.
-						sl.AdjustedPool(random, settings.CharGrowths.MinMax.Min, settings.CharGrowths.MinMax.Max, settings.CharGrowths.MinMax.Max, false, true, false);
+						sl.AdjustedPool(random, settings.CharGrowths.MinMax.Min, settings.CharGrowths.MinMax.Max, settings.CharGrowths.MinMax.Var, false, true, false);
 					}
 
 					if (settings.DifficultyGrowths)

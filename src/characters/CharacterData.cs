@@ -137,7 +137,7 @@ namespace fe5Randomiser.characters
                 _rom[promoIndex] = (byte)ac.ElementAt(random.Next(ac.Count()));
             }
 
-            if (specialPromo > 0)
+            if (specialPromo > 0 && ac != null)
             {
                 // The event promotion is drawn separately, so it can differ from the table
                 // promotion.
@@ -163,7 +163,7 @@ namespace fe5Randomiser.characters
                 }
                 
             }
-            else if (specialPromo > 0)
+            else if (specialPromo > 0 && ac != null)
             {
                 _rom[specialPromo] = (byte)HelperFunctions.GetAvailablePromotions(Class).First();
             }

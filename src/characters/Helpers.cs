@@ -845,7 +845,7 @@ namespace fe5Randomiser.characters
             new ArmyDataBlock(0x189BBD, 3, ArmyDataFormat.Short, ChapterNames.Ch19),
             new ArmyDataBlock(0x189BFD, 3, ArmyDataFormat.Short, ChapterNames.Ch19),
             new ArmyDataBlock(0x189C3D, 4, ArmyDataFormat.Short, ChapterNames.Ch19),
-            new ArmyDataBlock(0x189C8F, 2, ArmyDataFormat.Long, ChapterNames.Ch19),
+            new ArmyDataBlock(0x189C8F, 1, ArmyDataFormat.Long, ChapterNames.Ch19),
             new ArmyDataBlock(0x189CA9, 1, ArmyDataFormat.Short, ChapterNames.Ch19),
 
             new ArmyDataBlock(0x189196, 9, ArmyDataFormat.Short, ChapterNames.Ch20),

@@ -183,20 +183,19 @@ namespace fe5Randomiser.characters
 
         /// <summary>
         /// isGrowth is unused here. For class lines slot 7 (luck) is skipped because the
-        /// constructor set it to zero.
+        /// constructor set it to zero. Move is left to includeMove.
         /// </summary>
         public void AdjustedSingle(Random random, int min, int max, int vari, bool isClass, bool isGrowth, bool includeMove = false)
         {
-            for (int i = 0; i < Length; i++)
+            for (int i = 0; i < (Length - 1); i++)
             {
                 if (!isClass || i != 7)
                 {
                     SingleAdjustedStat(random, min, max, vari, i);
                 }
             }
-            // Move was already adjusted once by the loop. It is scaled up by 4 so the variance
-            // acts on a finer scale, then divided back, which truncates, e.g. 5 becomes 20, is
-            // varied to 23, and ends as 5.
+            // Move is scaled up by 4 so the variance acts on a finer scale, then divided back,
+            // which truncates, e.g. 5 becomes 20, is varied to 23, and ends as 5.
             if (includeMove)
             {
                 Mov *= moveScarcityFactor;
@@ -241,7 +240,7 @@ namespace fe5Randomiser.characters
             }
             // Growths are divided by 5 so that each pool point is worth 5%, and min and max are
             // scaled to match. Growth weights swap HP 20 for 8 and Def 4 plus Bld 5 for 2 each,
-            // e.g. 53 becomes 40 for a full character line.
+            // e.g. 53 becomes 36 for a full character line.
             if (isGrowth)
             {
                 for (int i = 0; i < lengthLocal; i++)
@@ -250,7 +249,7 @@ namespace fe5Randomiser.characters
                 }
                 min /= growthInflationFactor;
                 max /= growthInflationFactor;
-                maxWeight += hpGrowthWeight + defBuildWeight - hpWeight - defenceWeight - buildWeight;
+                maxWeight += hpGrowthWeight + defBuildWeight * 2 - hpWeight - defenceWeight - buildWeight;
             }
             int pool = 0;
             for (int i = 0; i < lengthLocal; i++)

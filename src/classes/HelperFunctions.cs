@@ -517,6 +517,10 @@ namespace fe5Randomiser.classes
                     return Class.AxeKnightDismounted;
                 case Class.AxeKnightDismounted:
                     return Class.AxeKnight;
+                case Class.SwordKnight:
+                    return Class.SwordKnightDismounted;
+                case Class.SwordKnightDismounted:
+                    return Class.SwordKnight;
                 case Class.DragonRider:
                     return Class.DragonRiderDismounted;
                 case Class.DragonRiderDismounted:
@@ -553,6 +557,10 @@ namespace fe5Randomiser.classes
                     return Class.GreatKnightDismounted;
                 case Class.GreatKnightDismounted:
                     return Class.GreatKnight;
+                case Class.ForrestKnight:
+                    return Class.ForrestKnightDismounted;
+                case Class.ForrestKnightDismounted:
+                    return Class.ForrestKnight;
                 case Class.DragonKnight:
                     return Class.DragonKnightDismounted;
                 case Class.DragonKnightDismounted:

@@ -274,24 +274,23 @@ namespace fe5Randomiser.items
                     // steps on top of addValue, keeping the net total near addValue.
                     for (int ii = 0; ii < subValue; ii++)
                     {
-                        // Next(9 * 4 + 1) gives 0 to 36, and dividing by 5 gives 0 to 7, so the
-                        // ninth stat, index 8, is never chosen here.
-                        int addrandom = random.Next(statsLength * (moveValueMultiplier - 1) + 1);
+                        // Next(8 * 5 + 1) gives 0 to 40, and dividing by 5 gives 0 to 8, so the
+                        // ninth stat, index 8, is chosen only on 40.
+                        int addrandom = random.Next((statsLength - 1) * moveValueMultiplier + 1);
 
                         int posn = addrandom / moveValueMultiplier;
-                        // newArray holds raw bonuses in multiples of 5 while min and max are in
-                        // steps, so these bounds compare different units; a draw that would pass
-                        // the bound is skipped, which shrinks the total rather than moving it
-                        // elsewhere.
-                        if (newArray[posn] > min) newArray[posn] -= (sbyte)roundedTo;
+                        // newArray holds raw bonuses in multiples of 5, so the bounds in steps are
+                        // scaled back up; a draw that would pass the bound is skipped, which
+                        // shrinks the total rather than moving it elsewhere.
+                        if (newArray[posn] > min * roundedTo) newArray[posn] -= (sbyte)roundedTo;
                     }
 
                     for (int ii = 0; ii < addValue + subValue; ii++)
                     {
-                        int addrandom = random.Next(statsLength * (moveValueMultiplier - 1) + 1);
+                        int addrandom = random.Next((statsLength - 1) * moveValueMultiplier + 1);
 
                         int posn = addrandom / moveValueMultiplier;
-                        if (newArray[posn] < max) newArray[posn] += (sbyte)roundedTo;
+                        if (newArray[posn] < max * roundedTo) newArray[posn] += (sbyte)roundedTo;
                     }
 
                     for(int ii = 0; ii < statsLength; ii++)
@@ -308,9 +307,9 @@ namespace fe5Randomiser.items
                 {
                     for (int ii = 0; ii < statsLength; ii++)
                     {
-                        // Each existing byte is passed as the centre of the draw and the result is
-                        // scaled back up by roundedTo.
-                        rom[(scrollStart + (i * scrollLength) + ii + 1)] = (byte)(roundedTo * CoreProcess.StandardIntRando(random, min, max, vari, rom[(scrollStart + (i * scrollLength) + ii + 1)]));
+                        // Each existing bonus, read signed and in steps, is passed as the centre of
+                        // the draw and the result is scaled back up by roundedTo.
+                        rom[(scrollStart + (i * scrollLength) + ii + 1)] = (byte)(roundedTo * CoreProcess.StandardIntRando(random, min, max, vari, (sbyte)rom[(scrollStart + (i * scrollLength) + ii + 1)] / roundedTo));
                     }
                 }
             } 
@@ -405,10 +404,10 @@ namespace fe5Randomiser.items
         };
 
         /// <summary>
-        /// Static and never cleared, so S-rank and scroll items handed out once stay excluded for
-        /// the rest of the process, including later runs.
+        /// S-rank and scroll items handed out once stay excluded for the rest of the run;
+        /// RunProgram clears the list when a run starts.
         /// </summary>
-        private static List<Item> takenUniques = new List<Item>();
+        internal static List<Item> takenUniques = new List<Item>();
 
         /// <summary>
         /// Starts at the original item's tier and falls to lower tiers while no candidate is found;

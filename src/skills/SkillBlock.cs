@@ -145,10 +145,9 @@ namespace fe5Randomiser.skills
             }
 
             int skillCount = skillsToChange.Count();
-            // The pool sizes these two methods return are discarded, so skillCount alone sets how
-            // many skills are drawn.
-            if (randoMethod == CoreProcess.RandoMethod.AdjustedPool) AdjustedSkillPool(random, skillCount, min, max, vari);
-            if (randoMethod == CoreProcess.RandoMethod.Chaotic) ChaoticSkillPool(random, min, max, vari);
+            // These two methods set how many skills are drawn; any other keeps the count.
+            if (randoMethod == CoreProcess.RandoMethod.AdjustedPool) skillCount = AdjustedSkillPool(random, skillCount, min, max, vari);
+            if (randoMethod == CoreProcess.RandoMethod.Chaotic) skillCount = ChaoticSkillPool(random, min, max, vari);
 
 
             for (int i = 0; i < skillCount; i++)

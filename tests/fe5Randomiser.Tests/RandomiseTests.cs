@@ -105,6 +105,10 @@ namespace fe5Randomiser.Tests
                 AssertFocus(c, stats[1], stats[2]);
             }
             Assert.Contains("SocialKnight:\nMHP", log.Replace("\r", ""));
+
+            // without the class move row, class bases leave move alone
+            byte[] basesOnly = Run(new Settings { ClassBases = Row(0, 20, 50) }, rom, out string _);
+            Assert.All(Enum.GetValues(typeof(Class)).Cast<Class>().Skip(1), c => Assert.Equal(rom[ClassAt(c) + 7], basesOnly[ClassAt(c) + 7]));
         }
 
         // job 4b
@@ -187,10 +191,16 @@ namespace fe5Randomiser.Tests
                 byte[] output = Run(new Settings { Scrolls = PlayerRow(-10, 20, 50, method) }, rom, out string log);
 
                 Assert.NotEqual(Bytes(rom, ScrollTable, 120), Bytes(output, ScrollTable, 120));
+                List<sbyte> bonuses = new List<sbyte>();
                 for (int i = 0; i < 12; i++)
                 {
-                    Assert.All(Bytes(output, ScrollTable + i * 10 + 1, 9), b => { Assert.Equal(0, (sbyte)b % 5); Assert.InRange((sbyte)b, -10, 20); });
+                    bonuses.AddRange(Bytes(output, ScrollTable + i * 10 + 1, 9).Select(b => (sbyte)b));
                 }
+                Assert.All(bonuses, b => { Assert.Equal(0, b % 5); Assert.InRange(b, -10, 20); });
+                // the pool stacks steps on one stat, both ways; the single method varies each bonus
+                // around its own, and none here is above 10
+                if (method == RandoMethod.AdjustedPool) Assert.True(bonuses.Max() > 5 && bonuses.Min() < -5);
+                if (method == RandoMethod.AdjustedSingle) Assert.All(bonuses, b => Assert.InRange(b, -10, 15));
                 Assert.Contains("\nSCROLL\n", log.Replace("\r", ""));
             }
         }
@@ -233,13 +243,19 @@ namespace fe5Randomiser.Tests
         public void PromotionsAreDrawnFromTheClassPool()
         {
             byte[] rom = Build();
+            // Finn is on foot as a Sword Knight with no promotion yet; Linonan's class has none
+            rom[CharacterAt(Character.Finn) + 0x2C] = (byte)Class.SwordKnightDismounted;
+            rom[PromotionTable + 1 * 3 + 2] = 0;
+            rom[CharacterAt(Character.Linonan) + 0x2C] = (byte)Class.Paladin;
             byte[] output = Run(new Settings { Promotions = true }, rom, out string log);
 
+            Assert.Contains((Class)output[PromotionTable + 1 * 3 + 2], HelperFunctions.GetAvailablePromotions(Class.SwordKnight));
+            Assert.Equal(rom[0x3EE78A], output[0x3EE78A]);
             int changed = 0;
             for (int i = 0; i < 34; i++)
             {
                 Class promotion = (Class)output[PromotionTable + i * 3 + 2];
-                Assert.Contains(promotion, HelperFunctions.GetAvailablePromotions(ClassOf((Character)(i + 1))));
+                Assert.Contains(promotion, HelperFunctions.GetAvailablePromotions((Class)rom[CharacterAt((Character)(i + 1)) + 0x2C]));
                 if (promotion != Class.Paladin) changed++;
             }
             Assert.True(changed > 0);
@@ -270,6 +286,10 @@ namespace fe5Randomiser.Tests
             Assert.NotEqual(Bytes(rom, EnemyGrowths, 81), enemy);
             Assert.All(enemy, g => { Assert.Equal(0, g % 5); Assert.InRange(g, 0, 100); });
             Assert.Contains("HP%", log);
+
+            // with move included, move growth draws points of its own
+            byte[] withMove = Run(new Settings { CharGrowths = PlayerRow(0, 100, 50, RandoMethod.AdjustedPool, true) }, rom, out string _);
+            Assert.Contains(Players(), c => withMove[CharacterAt(c) + 0x0B + 8] > 0);
         }
 
         // job 4j
@@ -311,6 +331,10 @@ namespace fe5Randomiser.Tests
             }
             Assert.Contains(Players(), c => !new SkillBlock(output, CharacterAt(c) + 0x29).GetFullList().Contains(Skill.Miracle));
             Assert.Equal(Bytes(rom, CharacterAt(Character.Kempf) + 0x29, 3), Bytes(output, CharacterAt(Character.Kempf) + 0x29, 3));
+
+            // the chaotic method sets the count from its bounds
+            byte[] two = Run(new Settings { Skills = PlayerRow(2, 3, 50, RandoMethod.Chaotic) }, rom, out string _);
+            Assert.All(Players(), c => Assert.Equal(2, new SkillBlock(two, CharacterAt(c) + 0x29).GetFullList().Count));
         }
 
         // job 4l
@@ -358,6 +382,7 @@ namespace fe5Randomiser.Tests
             byte[] output = Run(new Settings { GenericCharacterRando = true, GenericFactionsPreserved = true }, rom, out string log);
 
             List<ArmyData> before = Army(rom), after = Army(output);
+            Assert.Equal(after.Count, after.Select(a => a.StartIndex(0)).Distinct().Count());
             for (int i = 0; i < after.Count; i++)
             {
                 Character was = before[i].CharacterID, now = after[i].CharacterID;

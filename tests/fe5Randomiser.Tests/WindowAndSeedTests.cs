@@ -53,7 +53,7 @@ namespace fe5Randomiser.Tests
             Assert.Contains(File.ReadAllLines("Adjectives.txt"), a => roles.Any(r => names.Any(n => a + r + n == phrase)));
             Assert.Equal(31 * 97 + 98, SeedWords.PhraseToSeed("ab"));
 
-            Settings settings = new Settings { CharBases = Row(0, 20, 50, RandoMethod.Chaotic), Fog = Row(1, 6, 100) };
+            Settings settings = new Settings { CharBases = Row(0, 20, 50, RandoMethod.Chaotic), Fog = Row(1, 6, 100), ItemVillages = true };
             byte[] first = Run(settings, rom, out string _, SeedWords.PhraseToSeed(phrase));
             Assert.Equal(first, Run(settings, rom, out string _, SeedWords.PhraseToSeed(phrase)));
             Assert.NotEqual(first, Run(settings, rom, out string _, SeedWords.PhraseToSeed(phrase + "!")));
