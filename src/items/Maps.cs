@@ -319,9 +319,8 @@ namespace fe5Randomiser.items
                 {
                     for (int ii = 0; ii < statsLength; ii++)
                     {
-                        // Random.Next excludes its upper bound, so max steps itself is never
-                        // produced here.
-                        rom[(scrollStart + (i * scrollLength) + ii + 1)] = (byte)(random.Next(min, max) * roundedTo);
+                        // Random.Next excludes its upper bound, so max + 1 lets max steps itself be drawn.
+                        rom[(scrollStart + (i * scrollLength) + ii + 1)] = (byte)(random.Next(min, max + 1) * roundedTo);
                     }
                 }
             }
