@@ -232,23 +232,23 @@ namespace fe5Randomiser
 	        log.WriteLine(logSpacer);
 	        foreach (Character c in Enum.GetValues(typeof(Character)))
             {
-                int skipIndex = 0;
+                int specialPromotionIndex = 0;
 
-				// skip character editing those created inefficiently in the hacking process
+				// event promotion slots of characters created inefficiently in the hacking process
                 switch (c)
                 {
-                    // These three characters are read with an extra offset. Any other character
-                    // uses 0.
-                    case Character.Leaf: skipIndex = 0x338AE5; break;
-                    case Character.Lara: skipIndex = 0x3E94F0; break;
-                    case Character.Linonan: skipIndex = 0x3EE78A; break;
+                    // These three characters also have an event promotion slot at this address.
+                    // Any other character has none, so it uses 0.
+                    case Character.Leaf: specialPromotionIndex = 0x338AE5; break;
+                    case Character.Lara: specialPromotionIndex = 0x3E94F0; break;
+                    case Character.Linonan: specialPromotionIndex = 0x3EE78A; break;
                     case Character.Nothing: continue;
                 }
 
 	            log.WriteLine($"{c}:");
 
                 // load character and adjusted data
-                CharacterData characterData = new CharacterData(bytes, c, skipIndex);
+                CharacterData characterData = new CharacterData(bytes, c, specialPromotionIndex);
                 RandoGroup cGroup = Helpers.CharacterGroup(c);
                 var classType = HelperFunctions.GetClassType(characterData.Class);
 
@@ -319,12 +319,12 @@ namespace fe5Randomiser
 		                // primary and secondary experience carry over to the new class.
 		                for (int i = 0; i < characterData.ProficiencyBoosts.Ranks.Length; i++)
 		                {
-			                characterData.ProficiencyBoosts.Ranks[i] = (byte)secondaryLvl;
+			                characterData.ProficiencyBoosts.Ranks[i] = secondaryLvl;
 		                }
 
 		                // One random usable weapon type gets the primary rank, and every other
 		                // type gets the secondary rank, including types the class cannot use.
-		                characterData.ProficiencyBoosts.Ranks[(int)profs.ElementAt(random.Next(profs.Count))] = (byte)primaryLvl;
+		                characterData.ProficiencyBoosts.Ranks[(int)profs.ElementAt(random.Next(profs.Count))] = primaryLvl;
 		                characterData.UpdateWeaponRanks();
 	                }
                 }
@@ -586,8 +586,8 @@ namespace fe5Randomiser
                         // non-story-generics want faction preservation condition and non-faction condition
                         if (Helpers.CharacterGroup(data.CharacterID) == RandoGroup.Generic)
                         {
-	                        Allegiance all = Helpers.GetGenericAllegiance(data.CharacterID);
-                            if (all != Allegiance.Invalid)
+	                        Allegiance allegiance = Helpers.GetGenericAllegiance(data.CharacterID);
+                            if (allegiance != Allegiance.Invalid)
                             {
                                 // epilogues
                                 if ((ad.StartIndex == 0x18F0D7 || ad.StartIndex == 0x18F153))
@@ -603,7 +603,7 @@ namespace fe5Randomiser
                                         // The faction list is picked by the allegiance's enum
                                         // value, so the order of GetFactions must match
                                         // Allegiance.
-                                        data.CharacterID = factions.ElementAt((int)all).ElementAt(random.Next(factions.ElementAt((int)all).Count()));
+                                        data.CharacterID = factions.ElementAt((int)allegiance).ElementAt(random.Next(factions.ElementAt((int)allegiance).Count()));
                                     }
                                     else
                                     {
@@ -611,9 +611,9 @@ namespace fe5Randomiser
                                         // so the shared faction list stays unchanged. If every
                                         // member is a long arch, the copy is empty and ElementAt
                                         // throws.
-                                        List<Character> subList = new List<Character>(factions.ElementAt((int)all));
+                                        List<Character> subList = new List<Character>(factions.ElementAt((int)allegiance));
 
-                                        foreach(Character c in factions.ElementAt((int)all))
+                                        foreach(Character c in factions.ElementAt((int)allegiance))
                                         {
 		                                    if (HelperFunctions.GetClassType(CharacterList.ElementAt((int)c - 1).Class) == ClassType.LongArch)
 		                                    {
@@ -626,10 +626,10 @@ namespace fe5Randomiser
                                 }
                                 else
                                 {
-	                                if (Helpers.IsPromoted(all))
+	                                if (Helpers.IsPromoted(allegiance))
 	                                {
 		                                // promoted generics
-                                        data.CharacterID = factions.ElementAt((int)1).ElementAt(random.Next(factions.ElementAt((int)1).Count()));
+                                        data.CharacterID = factions.ElementAt(1).ElementAt(random.Next(factions.ElementAt(1).Count()));
                                     }
 	                                else
 	                                {
@@ -771,7 +771,7 @@ namespace fe5Randomiser
                     {
                         case Character.Lara:
 	                        // thin sword
-	                        if (settings.EquipmentAllRando || !cRanks.CanUseWeapon(itemList[3]))
+	                        if (settings.EquipmentAllRando || !cRanks.CanUseWeapon(itemList[(int)Item.ThinSword - 1]))
 	                        {
 		                        data.Inventory[0] = ItemValue.GetReplacement(random, data.Inventory[0], itemList.ToArray(), cRanks, true, false, fortAllowed, healStaffAllowed);
 	                        }
@@ -790,7 +790,7 @@ namespace fe5Randomiser
 		                        cRanks = Helpers.Proficiencies(ClassList[(int) HelperFunctions.GetMountDismountClass(characterData.Class) - 1], characterData, null);
 	                        }
 
-	                        if (settings.EquipmentAllRando || !cRanks.CanUseWeapon(itemList[4]))
+	                        if (settings.EquipmentAllRando || !cRanks.CanUseWeapon(itemList[(int)Item.IronBlade - 1]))
 	                        {
 		                        // Replaces a single byte at this fixed offset, not an inventory
 		                        // slot. The game reads it in place of an Iron Blade for this unit.
@@ -802,14 +802,14 @@ namespace fe5Randomiser
                         case Character.Fred:
 	                        if (!fortAllowed)
 	                        {
-		                        // Uses the proficiencies of the character at list position 29 to
-		                        // pick the second item. Inventory slots 1 to 3 are only rewritten
-		                        // when the unit stands inside the map.
-		                        CharacterData tb = CharacterList.ElementAt(29);
-		                        cRanks = Helpers.Proficiencies(ClassList.ElementAt((int) tb.Class - 1), tb, null);
+		                        // Uses Oruen's proficiencies to pick the second item. Inventory
+		                        // slots 1 to 3 are only rewritten when the unit stands inside the
+		                        // map.
+		                        CharacterData oruen = CharacterList.ElementAt((int)Character.Oruen - 1);
+		                        cRanks = Helpers.Proficiencies(ClassList.ElementAt((int) oruen.Class - 1), oruen, null);
 
 		                        // thunder
-		                        if (settings.EquipmentAllRando || !cRanks.CanUseWeapon(itemList[82]))
+		                        if (settings.EquipmentAllRando || !cRanks.CanUseWeapon(itemList[(int)Item.DaimThunder - 1]))
 		                        {
 			                        data.Inventory[1] = ItemValue.GetReplacement(random, Item.DaimThunder, itemList.ToArray(), cRanks, true, false, false, false);
 		                        }

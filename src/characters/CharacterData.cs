@@ -127,21 +127,21 @@ namespace fe5Randomiser.characters
         {
             // The pool is based on the character's current class, so set Class before calling
             // this.
-            Class[] ac = HelperFunctions.GetAvailablePromotions(Class);
+            Class[] promotions = HelperFunctions.GetAvailablePromotions(Class);
 
             int promoIndex = GetPromoIndex(Identity);
-            if (promoIndex > 0 && ac != null)
+            if (promoIndex > 0 && promotions != null)
             {
                 // The character ID is compared to the byte in one step, so IDs above 255 are never
                 // found in the table.
-                _rom[promoIndex] = (byte)ac.ElementAt(random.Next(ac.Count()));
+                _rom[promoIndex] = (byte)promotions.ElementAt(random.Next(promotions.Count()));
             }
 
-            if (specialPromo > 0 && ac != null)
+            if (specialPromo > 0 && promotions != null)
             {
                 // The event promotion is drawn separately, so it can differ from the table
                 // promotion.
-                _rom[specialPromo] = (byte)ac.ElementAt(random.Next(ac.Count()));
+                _rom[specialPromo] = (byte)promotions.ElementAt(random.Next(promotions.Count()));
             }
         }
 
@@ -151,10 +151,10 @@ namespace fe5Randomiser.characters
         /// </summary>
         public void CorrectPromotion()
         {
-            Class[] ac = HelperFunctions.GetAvailablePromotions(Class);
+            Class[] promotions = HelperFunctions.GetAvailablePromotions(Class);
 
             int promoIndex = GetPromoIndex(Identity);
-            if (promoIndex > 0 && ac != null)
+            if (promoIndex > 0 && promotions != null)
             {
                 _rom[promoIndex] = (byte)HelperFunctions.GetAvailablePromotions(Class).First();
                 if (specialPromo > 0)
@@ -163,7 +163,7 @@ namespace fe5Randomiser.characters
                 }
                 
             }
-            else if (specialPromo > 0 && ac != null)
+            else if (specialPromo > 0 && promotions != null)
             {
                 _rom[specialPromo] = (byte)HelperFunctions.GetAvailablePromotions(Class).First();
             }
@@ -215,7 +215,7 @@ namespace fe5Randomiser.characters
            _rom[StartIndex(mapSpriteIndex)] = HelperFunctions.MapSpriteByte[Class];
         }
 
-        public CharacterData(byte[] rom, Character character, int SpecialPromotionIndex = 0)
+        public CharacterData(byte[] rom, Character character, int specialPromotionIndex = 0)
         {
             _rom = rom;
 
@@ -226,7 +226,7 @@ namespace fe5Randomiser.characters
             Growths = new StatLine(_rom, StartIndex(growthsIndex), true);
             ProficiencyBoosts = new WeaponRanks(_rom, StartIndex(weaponRanksIndex));
             Skills = new SkillBlock(_rom, StartIndex(skillsIndex));
-            specialPromo = SpecialPromotionIndex;
+            specialPromo = specialPromotionIndex;
         }
 
         private int GetPromoIndex(Character c)
