@@ -30,7 +30,7 @@ namespace fe5Randomiser.characters
         /// startIndex + i * length.
         /// </summary>
         private static readonly int shortEntryLength = 0x14;
-        private static readonly int longEntryLenth = 0x18;
+        private static readonly int longEntryLength = 0x18;
 
         public static readonly int MapWidth = 0x40;
 
@@ -116,7 +116,7 @@ namespace fe5Randomiser.characters
                 }
                 else
                 {
-                    adjustedStart = startIndex + i * longEntryLenth;
+                    adjustedStart = startIndex + i * longEntryLength;
                 }
 
                 armyData.Add(new ArmyData(adjustedStart, armyFormat, romData));

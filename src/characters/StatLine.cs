@@ -102,14 +102,13 @@ namespace fe5Randomiser.characters
         }
 
         /// <summary>
-        /// The flag is named luck but receives isCharacter. Non-character lines carry move in the
-        /// eighth byte, so it is moved to Mov and Lck is zeroed, giving every StatLine the same
-        /// nine-slot layout.
+        /// Non-character lines carry move in the eighth byte, so it is moved to Mov and Lck is
+        /// zeroed, giving every StatLine the same nine-slot layout.
         /// </summary>
-        private void Constructor(byte[] stats, bool luck)
+        private void Constructor(byte[] stats, bool isCharacter)
         {
             stats.CopyTo(Stats, 0);
-            if (!luck)
+            if (!isCharacter)
             {
                 Mov = Lck;
                 Lck = 0;
@@ -134,7 +133,7 @@ namespace fe5Randomiser.characters
         /// </summary>
         public void CorrectToFocus(classes.Class classToCheck, bool isClass = false)
         {
-            bool ss = false;
+            bool strengthLeads = false;
             switch (classes.HelperFunctions.GetClassFocus(classToCheck))
             {
                 case classes.ClassFocus.Magic:
@@ -146,18 +145,18 @@ namespace fe5Randomiser.characters
                     }
                     break;
                 case classes.ClassFocus.Quick:
-                    ss = true;
+                    strengthLeads = true;
                     break;
                 case classes.ClassFocus.Amoured:
-                    ss = true;
+                    strengthLeads = true;
                     break;
                 case classes.ClassFocus.Physical:
-                    ss = true;
+                    strengthLeads = true;
                     break;
                 case classes.ClassFocus.Hybrid:
                     break;
             }
-            if (ss && (Mag > Str))
+            if (strengthLeads && (Mag > Str))
             {
                 byte temp = Str;
                 Str = Mag;
