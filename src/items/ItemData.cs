@@ -38,42 +38,42 @@ namespace fe5Randomiser.items
         }
         public byte Power
         {
-            get { return (byte)_rom[AdrStart + tableEntryPower]; }
+            get { return _rom[AdrStart + tableEntryPower]; }
             set { _rom[AdrStart + tableEntryPower] = value;}
         }
         public byte Accuracy
         {
-            get { return (byte)_rom[AdrStart + tableEntryAccuracy]; }
+            get { return _rom[AdrStart + tableEntryAccuracy]; }
             set { _rom[AdrStart + tableEntryAccuracy] = value; }
         }
         public byte Weight
         {
-            get { return (byte)_rom[AdrStart + tableEntryWeight]; }
+            get { return _rom[AdrStart + tableEntryWeight]; }
             set { _rom[AdrStart + tableEntryWeight] = value; }
         }
         public byte Uses
         {
-            get { return (byte)_rom[AdrStart + tableEntryUses]; }
+            get { return _rom[AdrStart + tableEntryUses]; }
             set { _rom[AdrStart + tableEntryUses] = value; }
         }
         public byte Critical
         {
-            get { return (byte)_rom[AdrStart + tableEntryCritical]; }
+            get { return _rom[AdrStart + tableEntryCritical]; }
             set { _rom[AdrStart + tableEntryCritical] = value; }
         }
         public byte OnHitEffect
         {
-            get { return (byte)_rom[AdrStart + tableEntryOnHitEffect]; }
+            get { return _rom[AdrStart + tableEntryOnHitEffect]; }
             set { _rom[AdrStart + tableEntryOnHitEffect] = value; }
         }
         private byte Skills1
         {
-            get { return (byte)_rom[AdrStart + tableEntrySkills1]; }
+            get { return _rom[AdrStart + tableEntrySkills1]; }
             set { _rom[AdrStart + tableEntrySkills1] = value; }
         }
         private byte Skills2
         {
-            get { return (byte)_rom[AdrStart + tableEntrySkills2]; }
+            get { return _rom[AdrStart + tableEntrySkills2]; }
             set { _rom[AdrStart + tableEntrySkills2] = value; }
         }
         public DoubleByte Lock 
