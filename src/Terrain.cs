@@ -61,12 +61,12 @@ namespace fe5Randomiser
                 {
                     if (CheckCost(rom,movementType,impassableTerrainType) > crashPreventionCost)
                     {
-                        // Mounted, PrMounted and Flying are the enum values below 3.
-                        if ((int)movementType < 3)
+                        // Mounted, PrMounted and Flying are the enum values below Ground.
+                        if (movementType < MovementType.Ground)
                         {
-                            // Terrain ids above 0x10 are the indoor ones here; Pillar is kept on
+                            // Terrain ids above Lake are the indoor ones here; Pillar is kept on
                             // the very slow cost.
-                            if ((int)impassableTerrainType > 0x10 && impassableTerrainType != ImpassibleTerrainType.Pillar)
+                            if (impassableTerrainType > ImpassibleTerrainType.Lake && impassableTerrainType != ImpassibleTerrainType.Pillar)
                             {
                                 WriteCost(rom, movementType, impassableTerrainType, fast);
 

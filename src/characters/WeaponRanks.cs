@@ -59,7 +59,7 @@ namespace fe5Randomiser.characters
             if (group == Group.Item) 
                 return 50;
 
-            if ((int)group > 11 || (int)group == 0) 
+            if (group > Group.Item || group == Group.Sword) 
                 return Ranks[0];
 
             return Ranks[(int)group];
@@ -70,7 +70,7 @@ namespace fe5Randomiser.characters
             // A lock proficiency above 250 skips the level comparison, but the item's group must
             // still be one of the usable groups.
             return GetUsableWeapons().Contains(Maps.GetGroup(item.ID, true)) && 
-                   (GetWeaponProf(Maps.GetGroup(item.ID, true)) >= (int)Maps.IDToProf[item.Lock] || (int)Maps.IDToProf[item.Lock] > 250);    
+                   (GetWeaponProf(Maps.GetGroup(item.ID, true)) >= (int)Maps.IDToProf[item.Lock] || Maps.IDToProf[item.Lock] > Prof.A);    
         }
 
         public WeaponRanks()

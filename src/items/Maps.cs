@@ -99,11 +99,11 @@ namespace fe5Randomiser.items
                 default:
                     // Ranges are checked in ascending order; each test relies on the previous one
                     // having excluded the lower items.
-                    if ((int)i < 31)
+                    if (i < Item.IronLance)
                         return Group.Sword;
                     if (i < Item.HandAxe)
                         return Group.Lance;
-                    if ((int)i < 63)
+                    if (i < Item.IronBow)
                         return Group.Axe;
                     if (i < Item.Fire)
                         return Group.Bow;
@@ -117,7 +117,7 @@ namespace fe5Randomiser.items
                         return Group.Light;
                     if (i < Item.RecoverStaff)
                         return Group.Dark;
-                    if ((int)i < 124)
+                    if (i < Item.BrokenStaff)
                         return Group.Staff;
                     else
                         return Group.Item;
