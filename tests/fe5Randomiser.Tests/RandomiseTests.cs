@@ -15,8 +15,7 @@ using RandoMethod = fe5Randomiser.CoreProcess.RandoMethod;
 namespace fe5Randomiser.Tests
 {
     /// <summary>
-    /// Job 4: RunProgram on the synthetic ROM, with every option and then with each option group
-    /// alone.
+    /// RunProgram on the synthetic ROM, with every option and then with each option group alone.
     /// </summary>
     public class RandomiseTests
     {
@@ -79,7 +78,6 @@ namespace fe5Randomiser.Tests
             else if (focus != ClassFocus.Hybrid) Assert.True(str >= mag, c.ToString());
         }
 
-        // job 4a
         [Fact]
         public void ClassBasesAndMoveStayInRangeAndFollowTheClassFocus()
         {
@@ -111,7 +109,6 @@ namespace fe5Randomiser.Tests
             Assert.All(Enum.GetValues(typeof(Class)).Cast<Class>().Skip(1), c => Assert.Equal(rom[ClassAt(c) + 7], basesOnly[ClassAt(c) + 7]));
         }
 
-        // job 4b
         [Fact]
         public void ClassSkillsAreShuffledKeepingTheirCountAndCanto()
         {
@@ -133,7 +130,6 @@ namespace fe5Randomiser.Tests
             Assert.Equal(Bytes(rom, CharacterAt(Character.Leaf) + 0x29, 3), Bytes(output, CharacterAt(Character.Leaf) + 0x29, 3));
         }
 
-        // job 4c
         [Fact]
         public void AllTerrainOpensImpassableCostsAndOtherwiseTheyAreCappedAt20()
         {
@@ -153,7 +149,6 @@ namespace fe5Randomiser.Tests
             Assert.Equal(1, cost(open, 2, 0x05));
         }
 
-        // job 4d
         [Fact]
         public void WeaponStatsAreRerolledInRangeWhileItemsAndBrokenWeaponsKeepTheirs()
         {
@@ -171,7 +166,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains("IronSword:\nDMG", log.Replace("\r", ""));
         }
 
-        // job 4e
         [Fact]
         public void PrfLockRemovalTurnsMareetasLockIntoD()
         {
@@ -181,7 +175,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains("MareetasSword:\nPrf D", log.Replace("\r", ""));
         }
 
-        // job 4f
         [Fact]
         public void ScrollBonusesStayInStepsOfFiveWithinTheRangeForEachMethod()
         {
@@ -205,7 +198,6 @@ namespace fe5Randomiser.Tests
             }
         }
 
-        // job 4g
         [Fact]
         public void PlayersGetAnUnpromotedClassItsSpriteAndThePrimaryRankInAUsableType()
         {
@@ -238,7 +230,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains("Swd ", log);
         }
 
-        // job 4h
         [Fact]
         public void PromotionsAreDrawnFromTheClassPool()
         {
@@ -263,7 +254,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains("(event)", log);
         }
 
-        // job 4i
         [Fact]
         public void BasesAndGrowthsChangeForTheTickedGroupsAndGenericGrowthsForTheEnemyTable()
         {
@@ -292,7 +282,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains(Players(), c => withMove[CharacterAt(c) + 0x0B + 8] > 0);
         }
 
-        // job 4j
         [Fact]
         public void StarsAndPursuitCriticalStayInRangeAndSpecialKeepsZeroes()
         {
@@ -315,7 +304,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains("Leadership* ", log);
         }
 
-        // job 4k
         [Fact]
         public void CharacterSkillsAreRedrawnAndLaraKeepsSteal()
         {
@@ -337,7 +325,6 @@ namespace fe5Randomiser.Tests
             Assert.All(Players(), c => Assert.Equal(2, new SkillBlock(two, CharacterAt(c) + 0x29).GetFullList().Count));
         }
 
-        // job 4l
         [Fact]
         public void DifficultyRaisesEnemyGrowthsAndTheBasesOfFixedUnits()
         {
@@ -351,7 +338,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains("HP% 60", log);
         }
 
-        // job 4m
         [Fact]
         public void VillageChestAndEventItemsAreReplacedButNeverWithALockedOne()
         {
@@ -367,7 +353,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains($"{EventItem.Ch19KnightProof}: {(Item)output[(int)EventItem.Ch19KnightProof]}", log);
         }
 
-        // job 4n
         [Fact]
         public void GenericsKeepTheirFactionAndUnitsGetWeaponsTheyCanUse()
         {
@@ -412,7 +397,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains(" -> ", log);
         }
 
-        // job 4o
         [Fact]
         public void PrepsGetFireHealKnightProofAndDoorKeyAndShopsHoldNoRepeats()
         {
@@ -434,7 +418,6 @@ namespace fe5Randomiser.Tests
             Assert.Contains("BattlePreps:", log);
         }
 
-        // job 4p
         [Fact]
         public void FogFlipsWithVarAndSpecialLetsClearChaptersGainFog()
         {

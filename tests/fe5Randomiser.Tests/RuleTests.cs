@@ -13,7 +13,7 @@ using RandoMethod = fe5Randomiser.CoreProcess.RandoMethod;
 namespace fe5Randomiser.Tests
 {
     /// <summary>
-    /// The rules the randomisation jobs rest on.
+    /// The rules that the randomisation rests on.
     /// </summary>
     public class RuleTests
     {

@@ -8,7 +8,7 @@ using RandoMethod = fe5Randomiser.CoreProcess.RandoMethod;
 namespace fe5Randomiser.Tests
 {
     /// <summary>
-    /// Jobs 1 and 3: the main window and the seed phrase.
+    /// The main window and the seed phrase.
     /// </summary>
     public class WindowAndSeedTests
     {
