@@ -156,16 +156,16 @@ namespace fe5Randomiser.characters
             int promoIndex = GetPromoIndex(Identity);
             if (promoIndex > 0 && promotions != null)
             {
-                _rom[promoIndex] = (byte)HelperFunctions.GetAvailablePromotions(Class).First();
+                _rom[promoIndex] = (byte)promotions.First();
                 if (specialPromo > 0)
                 {
-                    _rom[specialPromo] = (byte)HelperFunctions.GetAvailablePromotions(Class).ElementAt(1);
+                    _rom[specialPromo] = (byte)promotions.ElementAt(1);
                 }
                 
             }
             else if (specialPromo > 0 && promotions != null)
             {
-                _rom[specialPromo] = (byte)HelperFunctions.GetAvailablePromotions(Class).First();
+                _rom[specialPromo] = (byte)promotions.First();
             }
 
             
